@@ -1,0 +1,133 @@
+using System;
+using System.Reflection;
+using System.Reflection.Emit;
+
+namespace App
+{
+    internal sealed class DelegateBinder
+    {
+        /// <summary>
+        /// All metadata tokens are resolved against this first module of the executing assembly.
+        /// Tokens from any other module resolve wrongly or fail.
+        /// </summary>
+        private static readonly ModuleHandle module;
+
+        static DelegateBinder()
+        {
+            if ((Object)typeof(System.MulticastDelegate) != null)
+            {
+                module = System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].ModuleHandle;
+            }
+        }
+
+        public DelegateBinder()
+        {
+        }
+
+        public static void BindDelegates(Int32 typeToken, Int32 methodToken, Int32 ownerTypeToken)
+        {
+            Type type;
+            MethodInfo methodInfo;
+            
+            try
+            {
+                var moduleHandle = module;
+                var typeHandle = moduleHandle.ResolveTypeHandle(typeToken);
+                type = Type.GetTypeFromHandle(typeHandle);
+                
+                // 0xFFFFFF marks a method with no owning type context. Otherwise the owner handle
+                // lets a method on a generic type resolve to its concrete instantiation.
+                if (ownerTypeToken == 0xFFFFFF)
+                {
+                    var moduleHandle2 = module;
+                    var methodHandle = moduleHandle2.ResolveMethodHandle(methodToken);
+                    methodInfo = (MethodInfo)MethodBase.GetMethodFromHandle(methodHandle);
+                }
+                else
+                {
+                    var moduleHandle3 = module;
+                    var methodHandle2 = moduleHandle3.ResolveMethodHandle(methodToken);
+                    var typeHandle2 = module.ResolveTypeHandle(ownerTypeToken);
+                    methodInfo = (MethodInfo)MethodBase.GetMethodFromHandle(methodHandle2, typeHandle2);
+                }
+            }
+            catch (Exception)
+            {
+                // Failure to resolve the type or method propagates to the caller. Failures per
+                // field below are swallowed instead.
+                throw ;
+            }
+            // Every non-public static field of the type is assigned. A field whose delegate cannot
+            // be built is left unchanged.
+            foreach (FieldInfo fieldInfo in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.GetField))
+            {
+                try
+                {
+                    Delegate value;
+                    if (methodInfo.IsStatic)
+                    {
+                        value = Delegate.CreateDelegate(fieldInfo.FieldType, methodInfo);
+                    }
+
+                    else
+                    {
+                        // Instance methods are wrapped so that the target object becomes explicit
+                        // argument 0, followed by the method's own parameters.
+                        var parameters = methodInfo.GetParameters();
+                        var num2 = parameters.Length + 1;
+                        var array = new Type[num2];
+                        if (methodInfo.DeclaringType.IsValueType)
+                        {
+                            // Value types take the instance by reference, so the call acts on the
+                            // caller's struct rather than on a copy.
+                            array[0] = methodInfo.DeclaringType.MakeByRefType();
+                        }
+                        else
+                        {
+                            array[0] = typeof(Object);
+                        }
+                        for (Int32 i = 1; i < num2; i++)
+                        {
+                            array[i] = parameters[i - 1].ParameterType;
+                        }
+                        var dynamicMethod = new DynamicMethod(String.Empty, methodInfo.ReturnType, array, type, true);
+                        var iLGenerator = dynamicMethod.GetILGenerator();
+                        iLGenerator.Emit(OpCodes.Ldarg_0);
+                        // Arguments 0 to 3 use the short load opcodes; any argument from 4 on is
+                        // loaded by index.
+                        if (num2 > 1)
+                        {
+                            iLGenerator.Emit(OpCodes.Ldarg_1);
+                        }
+                        if (num2 > 2)
+                        {
+                            iLGenerator.Emit(OpCodes.Ldarg_2);
+                        }
+                        if (num2 > 3)
+                        {
+                            iLGenerator.Emit(OpCodes.Ldarg_3);
+                        }
+                        if (num2 > 4)
+                        {
+                            for (Int32 j = 4; j < num2; j++)
+                            {
+                                iLGenerator.Emit(OpCodes.Ldarg_S, j);
+                            }
+                        }
+                        // The call is virtual only when the field is marked FamilyOrAssembly;
+                        // otherwise the method is called directly.
+                        iLGenerator.Emit(fieldInfo.IsFamilyOrAssembly ? OpCodes.Callvirt : OpCodes.Call, methodInfo);
+                        iLGenerator.Emit(OpCodes.Ret);
+                        // The delegate is created as the resolved type, so each field must be of
+                        // that delegate type for SetValue to succeed.
+                        value = dynamicMethod.CreateDelegate(type);
+                    }
+                    fieldInfo.SetValue(null, value);
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+    }
+}

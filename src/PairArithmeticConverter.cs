@@ -1,0 +1,33 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using YTUtils;
+
+namespace App
+{
+    public sealed class PairArithmeticConverter : IMultiValueConverter
+    {
+        public PairArithmeticConverter()
+        {
+        }
+
+        /// <summary>
+        /// Each element is unboxed as double. A boxed int, or DependencyProperty.UnsetValue before
+        /// a binding resolves, throws instead of converting.
+        /// </summary>
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            var num = (double)values[EmbeddedDataReader.ReadInt32(924)];
+            var num2 = (double)values[EmbeddedDataReader.ReadInt32(928)];
+            
+            return DoubleMath.c73e864363fd8ca71cc8c28230df743ae(EmbeddedDataReader.ReadDouble(932), EmbeddedDataReader.ReadDouble(940), num, num2);
+        }
+
+
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+        {
+            // Reverse conversion is never supported; every call throws.
+            throw InstanceHolder51.c73e864363fd8ca71cc8c28230df743ae();
+        }
+    }
+}
