@@ -21,7 +21,7 @@ namespace App
         /// </summary>
         static ActivationWindow()
         {
-            vm = ActivationViewModel.Current;
+            vm = ActivationViewModel.GetInstance();
 
             ActivateLicenseCommand = new RoutedUICommand("Activate", "ActivateLicenseCommand", typeof(ActivationWindow));
             RegisterLicenseCommand = new RoutedUICommand("Save", "RegisterLicenseCommand", typeof(ActivationWindow));
@@ -201,7 +201,7 @@ namespace App
                 // licence checker.
                 YouViewer.LicenseInfo objLicenseInfo = YouViewer.LicenseInfo.GetLicenseInfo();
                 objLicenseInfo.Email = vm.UserEmail.Trim();
-                objLicenseInfo.Key = vm.UserKey.Trim();
+                objLicenseInfo.LicenseKey = vm.UserKey.Trim();
                 objLicenseInfo.LicenseType = SoftActivate.Licensing.LicenseChecker.getLicenseType(vm.objLicense);
                 vm.LicenseType = SoftActivate.Licensing.LicenseChecker.getLicenseType(vm.objLicense);
                 objLicenseInfo.ActivationKey = SoftActivate.Licensing.LicenseChecker.getActivationKey(vm.objLicense);

@@ -14,7 +14,7 @@ namespace App
     /// </summary>
     public sealed partial class MainWindow : ModernWindow
     {
-        private MainViewModel viewModel = MainViewModel.GetInstance();
+        private DownloaderViewModel viewModel = DownloaderViewModel.Instance();
         private AboutViewModel aboutViewModel = AboutViewModel.GetInstance();
 
         public MainWindow()

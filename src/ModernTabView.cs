@@ -11,7 +11,6 @@ using System.Security.Authentication;
 using FirstFloor.ModernUI.Windows.Controls;
 using FirstFloor.ModernUI.Presentation;
 using YouViewer;
-using NReco.VideoConverter;
 
 namespace App
 {
