@@ -9,8 +9,6 @@ namespace App
     public sealed class ActivationViewModel : ObservableBase
     {
         private static ActivationViewModel instance = null;
-        private string licenseKey;
-        private string email;
 
         private ActivationViewModel() { }
 
@@ -28,15 +26,7 @@ namespace App
             get { return ProductInfo.productName; }
         }
 
-        public string LicenseKey
-        {
-            get { return licenseKey; }
-            set
-            {
-                licenseKey = value;
-                base.OnPropertyChanged(nameof(UserKey));
-            }
-        }
+        public string LicenseKey { get; set; }
 
         /// <summary>
         /// The activation form's name for LicenseKey.
@@ -47,15 +37,7 @@ namespace App
             set { LicenseKey = value; }
         }
 
-        public string Email
-        {
-            get { return email; }
-            set
-            {
-                email = value;
-                base.OnPropertyChanged(nameof(UserEmail));
-            }
-        }
+        public string Email { get; set; }
 
         /// <summary>
         /// The activation form's name for Email.

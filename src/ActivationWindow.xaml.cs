@@ -90,6 +90,8 @@ namespace App
         }
         private void RegisterLicenseCommand_Executed(object sender, ExecutedRoutedEventArgs e)
         {
+            LicenseManager.LoadLicense(this.LicensePath);
+            vm.ActivationResult = EmbeddedStringReader.ReadString(42162);
             this.Close();
         }
         private void CancelCommand_CanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -106,6 +108,7 @@ namespace App
         }
         private void SelectLicenseCommand_Executed(object sender, ExecutedRoutedEventArgs e)
         {
+            this.OnSelect(sender, e);
         }
 
 
@@ -127,6 +130,7 @@ namespace App
         /// </summary>
         private void OnCancel(object sender, RoutedEventArgs e)
         {
+            vm.ActivationResult = EmbeddedStringReader.ReadString(413);
             this.DialogResult = false;
             this.Close();
         }
@@ -138,10 +142,10 @@ namespace App
         {
             vm.WarningMessage = "Activating License Key";
 
-            string licenseKey = this.licenseKeyTextBox.Text.Trim();
+            string email = this.emailTextBox.Text.Trim();
 
             var pattern = @"^ {0,}[\w-\+_']+(\.[\w-\+_']+)*@[A-Za-z0-9]([\w-]{0,61}[A-Za-z0-9])?(\.[A-Za-z0-9]([\w-]{0,61}[A-Za-z0-9])?)*(\.[A-Za-z]{2,6}){1,2}$";
-            var match = System.Text.RegularExpressions.Regex.Match(licenseKey, pattern);
+            var match = System.Text.RegularExpressions.Regex.Match(email, pattern);
             if (!match.Success || string.IsNullOrWhiteSpace(this.emailTextBox.Text.Trim()) || !IsValidEmail(this.emailTextBox.Text.Trim()))
             {
                 MessageBoxResult result = MessageBox.Show("A valid email must be entered. If your email address is not recognized, contact us to update your license. Also, use a reliable, tested email address,\r\n\r\ne.g. info@yourdomain.com", "Email", MessageBoxButton.OK, MessageBoxImage.Information);
@@ -211,6 +215,8 @@ namespace App
                 // The licence is saved before IsValidatingKey is cleared and before the success
                 // message is shown.
                 LicenseManager.SaveLicense(objLicenseInfo);
+                vm.IsActivated = EmbeddedDataReader.ReadInt32(5192) != 0;
+                vm.ActivationResult = EmbeddedStringReader.ReadString(413);
                 vm.IsValidatingKey = false;
                 this.Dispatcher.Invoke(new SoftActivate.Licensing.LicensingCompleteEventHandler(ActivateSucceeded), new Object[] { });
                 return;

@@ -144,6 +144,7 @@ namespace App
                     return;
                 case 4:
                     this.ClearButton = (Button)target;
+                    this.ClearButton.Click += new RoutedEventHandler(ClearAll_Click);
                     return;
                 case 5:
                     this.StatusTextBlock = (TextBlock)target;
@@ -154,6 +155,8 @@ namespace App
                 case 7:
                     this.VideoListView = (System.Windows.Controls.DataGrid)target;
                     this.VideoListView.SizeChanged += new SizeChangedEventHandler(VideoListView_SizeChanged);
+                    // The rows' web links raise RequestNavigate, which bubbles up to the grid.
+                    this.VideoListView.AddHandler(Hyperlink.RequestNavigateEvent, new RequestNavigateEventHandler(WebLink_RequestNavigate));
                     return;
                 default:
                     this._contentLoaded = true;
