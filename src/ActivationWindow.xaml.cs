@@ -222,6 +222,7 @@ namespace App
                 return;
             }
 
+            vm.IsValidatingKey = false;
             string strMessage;
             SoftActivate.Licensing.LICENSE_STATUS licenseStatus = SoftActivate.Licensing.LicenseChecker.getLicenseStatus(vm.objLicense);
             // Each known status gets its own message. Any other status falls through to the
