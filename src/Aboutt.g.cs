@@ -26,9 +26,9 @@ namespace App {
         private bool _contentLoaded;
         
         public EditorPanelOne() {
-            ComponentSetupOne.Invoke(this);
-            string baseDirectory = SingletonHolder77.Invoke(SingletonHolder18.Resolve(ResourceStreamSource.Invoke()));
-            string documentPath = SpinnakerRoll.Invoke(baseDirectory, EmbeddedStringReader.ReadString(2497));
+            InitializeComponent();
+            string baseDirectory = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+            string documentPath = System.IO.Path.Combine(baseDirectory, EmbeddedStringReader.ReadString(2497));
             RichTextBoxExtensions.LoadRtfFile(PrimaryNoteBox, documentPath);
         }
         
@@ -39,8 +39,8 @@ namespace App {
                 return;
             }
             _contentLoaded = EmbeddedDataReader.ReadInt32(284) != 0;
-            System.Uri resourceLocator = ResourceUriFactory.Invoke(EmbeddedStringReader.ReadString(2372), (System.UriKind)EmbeddedDataReader.ReadInt32(288));
-            ComponentLoader.Invoke(this, resourceLocator);
+            System.Uri resourceLocator = new System.Uri(EmbeddedStringReader.ReadString(2372), (System.UriKind)EmbeddedDataReader.ReadInt32(288));
+            System.Windows.Application.LoadComponent(this, resourceLocator);
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using YTUtils;
 
 namespace App
 {
@@ -27,7 +26,7 @@ namespace App
             var text = value as String;
             // Only text equal to the second text from Convert maps to the first result. Any other
             // text, including unknown text, maps to the other result.
-            if (StringHelper.c3424ac8c4eb5a35c8faaadb02e23dc30(text, EmbeddedStringReader.ReadString( 3870)))
+            if (String.Equals(text, EmbeddedStringReader.ReadString( 3870)))
             {
                 return EmbeddedDataReader.ReadInt32(964) != 0;
             }

@@ -19,7 +19,7 @@ namespace App
         {
             // The string read here is handed to the formatter along with the value. FormatSize is
             // not called from this path.
-            return ValveCluster.c73e864363fd8ca71cc8c28230df743ae((Int32)value, EmbeddedStringReader.ReadString( 3649));
+            return ((Int32)value).ToString(EmbeddedStringReader.ReadString( 3649));
         }
         public Object ConvertBack(Object value, Type targetType, Object parameter, CultureInfo culture)
         {
@@ -49,7 +49,7 @@ namespace App
             }
             // The format string takes the scaled size as argument 0 and the unit name as argument
             // 1.
-            return MessageFormatter.c73e864363fd8ca71cc8c28230df743ae(EmbeddedStringReader.ReadString( 3670), size, units[index]);
+            return String.Format(EmbeddedStringReader.ReadString( 3670), size, units[index]);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using YTUtils;
 
 namespace App
 {
@@ -20,14 +19,14 @@ namespace App
             var num = (double)values[EmbeddedDataReader.ReadInt32(924)];
             var num2 = (double)values[EmbeddedDataReader.ReadInt32(928)];
             
-            return DoubleMath.c73e864363fd8ca71cc8c28230df743ae(EmbeddedDataReader.ReadDouble(932), EmbeddedDataReader.ReadDouble(940), num, num2);
+            return DoubleMath.WeightedSum(EmbeddedDataReader.ReadDouble(932), EmbeddedDataReader.ReadDouble(940), num, num2);
         }
 
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
         {
             // Reverse conversion is never supported; every call throws.
-            throw InstanceHolder51.c73e864363fd8ca71cc8c28230df743ae();
+            throw new NotSupportedException();
         }
     }
 }

@@ -10,7 +10,7 @@ namespace App
         public ToggleView()
         {
             // The control is built by this call on the instance; there is no other setup.
-            ControlInitializer.c73e864363fd8ca71cc8c28230df743ae(this);
+            InitializeComponent();
         }
     }
 }
