@@ -29,14 +29,6 @@ namespace YouViewer
     public sealed class VideoInfoViewModel
     {
         public string Status { get; set; }
-
-        /// <summary>
-        /// The list page's name for Status.
-        /// </summary>
-        public string csp
-        {
-            get { return Status; }
-        }
     }
 
     /// <summary>

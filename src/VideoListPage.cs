@@ -81,7 +81,7 @@ namespace App
             List<YouViewer.VideoInfoViewModel> toRemove = new List<YouViewer.VideoInfoViewModel>();
             foreach (YouViewer.VideoInfoViewModel item in viewModel.Videos)
             {
-                if (!item.csp.Equals(EmbeddedStringReader.ReadString(1)))
+                if (!item.Status.Equals(EmbeddedStringReader.ReadString(1)))
                 {
                     toRemove.Add(item);
                 }
