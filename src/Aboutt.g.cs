@@ -47,8 +47,7 @@ namespace App {
         [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            int id = connectionId;
-            if (id == EmbeddedDataReader.ReadInt32(292)) {
+            if (connectionId == EmbeddedDataReader.ReadInt32(292)) {
                 PrimaryNoteBox = ((System.Windows.Controls.RichTextBox)(target));
                 return;
             }

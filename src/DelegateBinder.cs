@@ -14,10 +14,7 @@ namespace App
 
         static DelegateBinder()
         {
-            if ((Object)typeof(System.MulticastDelegate) != null)
-            {
-                module = System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].ModuleHandle;
-            }
+            module = System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].ModuleHandle;
         }
 
         public DelegateBinder()
@@ -26,36 +23,24 @@ namespace App
 
         public static void BindDelegates(Int32 typeToken, Int32 methodToken, Int32 ownerTypeToken)
         {
-            Type type;
             MethodInfo methodInfo;
+            // Failure to resolve the type or method propagates to the caller. Failures per field
+            // below are swallowed instead.
+            var typeHandle = module.ResolveTypeHandle(typeToken);
+            Type type = Type.GetTypeFromHandle(typeHandle);
             
-            try
+            // 0xFFFFFF marks a method with no owning type context. Otherwise the owner handle
+            // lets a method on a generic type resolve to its concrete instantiation.
+            if (ownerTypeToken == 0xFFFFFF)
             {
-                var moduleHandle = module;
-                var typeHandle = moduleHandle.ResolveTypeHandle(typeToken);
-                type = Type.GetTypeFromHandle(typeHandle);
-                
-                // 0xFFFFFF marks a method with no owning type context. Otherwise the owner handle
-                // lets a method on a generic type resolve to its concrete instantiation.
-                if (ownerTypeToken == 0xFFFFFF)
-                {
-                    var moduleHandle2 = module;
-                    var methodHandle = moduleHandle2.ResolveMethodHandle(methodToken);
-                    methodInfo = (MethodInfo)MethodBase.GetMethodFromHandle(methodHandle);
-                }
-                else
-                {
-                    var moduleHandle3 = module;
-                    var methodHandle2 = moduleHandle3.ResolveMethodHandle(methodToken);
-                    var typeHandle2 = module.ResolveTypeHandle(ownerTypeToken);
-                    methodInfo = (MethodInfo)MethodBase.GetMethodFromHandle(methodHandle2, typeHandle2);
-                }
+                var methodHandle = module.ResolveMethodHandle(methodToken);
+                methodInfo = (MethodInfo)MethodBase.GetMethodFromHandle(methodHandle);
             }
-            catch (Exception)
+            else
             {
-                // Failure to resolve the type or method propagates to the caller. Failures per
-                // field below are swallowed instead.
-                throw ;
+                var methodHandle2 = module.ResolveMethodHandle(methodToken);
+                var typeHandle2 = module.ResolveTypeHandle(ownerTypeToken);
+                methodInfo = (MethodInfo)MethodBase.GetMethodFromHandle(methodHandle2, typeHandle2);
             }
             // Every non-public static field of the type is assigned. A field whose delegate cannot
             // be built is left unchanged.

@@ -38,7 +38,7 @@ namespace App
             // unchanged either way.
             if (!Directory.Exists(path))
             {
-                DirectoryInfo directory = Directory.CreateDirectory(path);
+                Directory.CreateDirectory(path);
             }
             return path;
         }

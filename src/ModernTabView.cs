@@ -42,8 +42,7 @@ namespace App
         void IComponentConnector.Connect(int connectionId,
             object target)
         {
-            int id = connectionId;
-            if (id == 1)
+            if (connectionId == 1)
             {
                 this.MainTab = (ModernTab)target;
                 return;

@@ -16,24 +16,17 @@ namespace App
         internal static void LoadRtfFile(this RichTextBox richTextBox,
             string path)
         {
-            try
+            using (var stream = new FileStream(path,
+                (FileMode)EmbeddedDataReader.ReadInt32(680),
+                (FileAccess)EmbeddedDataReader.ReadInt32(684),
+                (FileShare)EmbeddedDataReader.ReadInt32(688)))
             {
-                using (var stream = new FileStream(path,
-                    (FileMode)EmbeddedDataReader.ReadInt32(680),
-                    (FileAccess)EmbeddedDataReader.ReadInt32(684),
-                    (FileShare)EmbeddedDataReader.ReadInt32(688)))
-                {
-                    var document = new FlowDocument();
-                    var range = new TextRange(document.ContentStart,
-                        document.ContentEnd);
-                    range.Load(stream,
-                        DataFormats.Rtf);
-                    richTextBox.Document = document;
-                }
-            }
-            catch (Exception)
-            {
-                throw;
+                var document = new FlowDocument();
+                var range = new TextRange(document.ContentStart,
+                    document.ContentEnd);
+                range.Load(stream,
+                    DataFormats.Rtf);
+                richTextBox.Document = document;
             }
         }
         internal static byte[] GetXamlPackage(this RichTextBox richTextBox)
@@ -51,8 +44,7 @@ namespace App
                 richTextBox.Document.ContentEnd);
             range.Save(stream,
                 DataFormats.XamlPackage);
-            var bytes = new byte[stream.Length];
-            bytes = stream.ToArray();
+            var bytes = stream.ToArray();
             return bytes;
         }
         /// <summary>
@@ -63,20 +55,13 @@ namespace App
         internal static void SetXamlPackage(this RichTextBox richTextBox,
             byte[] data)
         {
-            try
-            {
-                var stream = new MemoryStream(data);
-                var document = new FlowDocument();
-                var range = new TextRange(document.ContentStart,
-                    document.ContentEnd);
-                range.Load(stream,
-                    DataFormats.XamlPackage);
-                richTextBox.Document = document;
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            var stream = new MemoryStream(data);
+            var document = new FlowDocument();
+            var range = new TextRange(document.ContentStart,
+                document.ContentEnd);
+            range.Load(stream,
+                DataFormats.XamlPackage);
+            richTextBox.Document = document;
         }
     }
 }

@@ -46,7 +46,6 @@ namespace App
         {
             if (e.WidthChanged)
             {
-                var dataGrid = VideoListView;
                 var border = VisualTreeHelper.GetChild(VideoListView, EmbeddedDataReader.ReadInt32(692)) as Decorator;
                 if (border != null)
                 {
@@ -57,11 +56,11 @@ namespace App
                         if (presenter != null)
                         {
                             double otherColumnsWidth = EmbeddedDataReader.ReadDouble(696);
-                            for (int i = EmbeddedDataReader.ReadInt32(704); i < dataGrid.Columns.Count; i += EmbeddedDataReader.ReadInt32(708))
+                            for (int i = EmbeddedDataReader.ReadInt32(704); i < VideoListView.Columns.Count; i += EmbeddedDataReader.ReadInt32(708))
                             {
-                                otherColumnsWidth += dataGrid.Columns[i].ActualWidth;
+                                otherColumnsWidth += VideoListView.Columns[i].ActualWidth;
                             }
-                            dataGrid.Columns[EmbeddedDataReader.ReadInt32(712)].Width = new DataGridLength(presenter.ActualWidth - otherColumnsWidth - EmbeddedDataReader.ReadDouble(716));
+                            VideoListView.Columns[EmbeddedDataReader.ReadInt32(712)].Width = new DataGridLength(presenter.ActualWidth - otherColumnsWidth - EmbeddedDataReader.ReadDouble(716));
                         }
                     }
                 }
@@ -73,7 +72,7 @@ namespace App
             if (button.DataContext is YouViewer.VideoInfoViewModel)
             {
                 var video = (YouViewer.VideoInfoViewModel)button.DataContext;
-                var removed = viewModel.Videos.Remove(video);
+                viewModel.Videos.Remove(video);
             }
         }
         private void ClearAll_Click(object sender, RoutedEventArgs e)
@@ -88,7 +87,7 @@ namespace App
             }
             foreach (YouViewer.VideoInfoViewModel item in toRemove)
             {
-                var removed = viewModel.Videos.Remove(item);
+                viewModel.Videos.Remove(item);
             }
             toRemove.Clear();
         }
@@ -126,8 +125,7 @@ namespace App
         void IComponentConnector.Connect(int connectionId,
             object target)
         {
-            int id = connectionId;
-            switch (id - 1)
+            switch (connectionId - 1)
             {
                 case 0:
                     this.QualityComboBox = (ComboBox)target;
@@ -169,8 +167,7 @@ namespace App
         void IStyleConnector.Connect(int connectionId,
             object target)
         {
-            int id = connectionId;
-            if (id != EmbeddedDataReader.ReadInt32(744))
+            if (connectionId != EmbeddedDataReader.ReadInt32(744))
             {
                 return;
             }
