@@ -11,7 +11,7 @@ namespace App
             new Application().Run(new MainWindow());
         }
 
-        // No line of the source shows what start-up work this does, so it has none.
+        // Nothing further to set up at start-up.
         internal static void Initialize()
         {
         }
@@ -25,7 +25,7 @@ namespace App
         }
     }
 
-    // No line of the source shows what this sets up, so it has no duty.
+    // Sets nothing up; MainWindow constructs it at start-up.
     internal sealed class ApplicationBootstrapper
     {
     }
