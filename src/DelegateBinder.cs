@@ -59,42 +59,42 @@ namespace App
                         // Instance methods are wrapped so that the target object becomes explicit
                         // argument 0, followed by the method's own parameters.
                         var parameters = methodInfo.GetParameters();
-                        var num2 = parameters.Length + 1;
-                        var array = new Type[num2];
+                        var argumentCount = parameters.Length + 1;
+                        var argumentTypes = new Type[argumentCount];
                         if (methodInfo.DeclaringType.IsValueType)
                         {
                             // Value types take the instance by reference, so the call acts on the
                             // caller's struct rather than on a copy.
-                            array[0] = methodInfo.DeclaringType.MakeByRefType();
+                            argumentTypes[0] = methodInfo.DeclaringType.MakeByRefType();
                         }
                         else
                         {
-                            array[0] = typeof(Object);
+                            argumentTypes[0] = typeof(Object);
                         }
-                        for (Int32 i = 1; i < num2; i++)
+                        for (Int32 i = 1; i < argumentCount; i++)
                         {
-                            array[i] = parameters[i - 1].ParameterType;
+                            argumentTypes[i] = parameters[i - 1].ParameterType;
                         }
-                        var dynamicMethod = new DynamicMethod(String.Empty, methodInfo.ReturnType, array, type, true);
+                        var dynamicMethod = new DynamicMethod(String.Empty, methodInfo.ReturnType, argumentTypes, type, true);
                         var iLGenerator = dynamicMethod.GetILGenerator();
                         iLGenerator.Emit(OpCodes.Ldarg_0);
                         // Arguments 0 to 3 use the short load opcodes; any argument from 4 on is
                         // loaded by index.
-                        if (num2 > 1)
+                        if (argumentCount > 1)
                         {
                             iLGenerator.Emit(OpCodes.Ldarg_1);
                         }
-                        if (num2 > 2)
+                        if (argumentCount > 2)
                         {
                             iLGenerator.Emit(OpCodes.Ldarg_2);
                         }
-                        if (num2 > 3)
+                        if (argumentCount > 3)
                         {
                             iLGenerator.Emit(OpCodes.Ldarg_3);
                         }
-                        if (num2 > 4)
+                        if (argumentCount > 4)
                         {
-                            for (Int32 j = 4; j < num2; j++)
+                            for (Int32 j = 4; j < argumentCount; j++)
                             {
                                 iLGenerator.Emit(OpCodes.Ldarg_S, j);
                             }

@@ -16,10 +16,10 @@ namespace App
         /// </summary>
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            var num = (double)values[EmbeddedDataReader.ReadInt32(924)];
-            var num2 = (double)values[EmbeddedDataReader.ReadInt32(928)];
+            var x = (double)values[EmbeddedDataReader.ReadInt32(924)];
+            var y = (double)values[EmbeddedDataReader.ReadInt32(928)];
             
-            return DoubleMath.WeightedSum(EmbeddedDataReader.ReadDouble(932), EmbeddedDataReader.ReadDouble(940), num, num2);
+            return DoubleMath.WeightedSum(EmbeddedDataReader.ReadDouble(932), EmbeddedDataReader.ReadDouble(940), x, y);
         }
 
 
